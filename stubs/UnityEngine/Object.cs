@@ -91,7 +91,7 @@ namespace UnityEngine
 
         public T AddComponent<T>() where T : Component, new()
         {
-            var c = new T { gameObject = this };
+            var c = new T { gameObject = this, name = name };
             components.Add(c);
             if (!Engine.building && activeInHierarchy) Engine.Wake(c);
             return c;
