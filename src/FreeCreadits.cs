@@ -54,6 +54,7 @@ public class FreeCreadits : MonoBehaviour {
     void HandelCashSuccess()
     {
         this.TxtMessage.text = "Congratulations!You earned 500 war cash";
+        PlayerPrefs.SetInt("coins", PlayerPrefs.GetInt("coins", 0) + 500);
         this.AlertWindow.SetActive(true);
         CoinsDisplay.instance.CoinsUpdate();
         

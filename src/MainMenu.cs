@@ -83,7 +83,8 @@ public class MainMenu : MonoBehaviour
                 AdsManager.Instance.Rate();
             break;
             case "LEADERBOARD":
-
+              Social.ReportScore((long)PlayerPrefs.GetFloat("MAX_DISTANCE", 0), GPGSIds.leaderboard_leaderboard_1, success => { });
+              Social.ShowLeaderboardUI();
               break;
             case "GARAGE":
               // Set the scene before showing the loading screen, since its OnEnable reads the
@@ -130,5 +131,6 @@ public class MainMenu : MonoBehaviour
     }
     void failed()
     {
+        videoNotAvailScreen.SetActive(true);
     }
 }
