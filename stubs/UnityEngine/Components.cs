@@ -50,7 +50,7 @@ namespace UnityEngine
         public float jointSpeed { get; internal set; }
     }
 
-    public struct ContactPoint2D { public Vector2 point; }
+    public struct ContactPoint2D { }
     public class Collision2D
     {
         public GameObject gameObject;

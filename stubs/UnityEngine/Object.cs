@@ -87,7 +87,6 @@ namespace UnityEngine
         public bool activeSelf => active;
         public bool activeInHierarchy => active && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
         public T GetComponent<T>() where T : Component => components.OfType<T>().FirstOrDefault();
-        public T[] GetComponentsInChildren<T>() where T : Component => transform.GetComponentsInChildren<T>();
 
         public T AddComponent<T>() where T : Component, new()
         {
@@ -141,8 +140,6 @@ namespace UnityEngine
         }
 
         public Vector3 up => Vector3.up;
-        public int childCount => children.Count;
-        public Transform GetChild(int i) => children[i];
         internal Transform Root => parent == null ? this : parent.Root;
         internal IEnumerable<Transform> Tree() => new[] { this }.Concat(children.SelectMany(c => c.Tree()));
 
