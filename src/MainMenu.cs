@@ -113,11 +113,11 @@ public class MainMenu : MonoBehaviour
 
     void WatchVideoCash()
     {
-        // With no rewarded ad ready, the not-enough-coins screen is shown instead.
+        // With no rewarded ad ready, the video-not-available screen is shown instead.
         if(AdsManager.Instance.IsRewardedRady())
              AdsManager.Instance.ShowAdRewardedVideo(complete, failed, failed);
         else
-            notEnoughCoinsScreen.SetActive(true);
+            videoNotAvailScreen.SetActive(true);
         
     }
     /// <summary>

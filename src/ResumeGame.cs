@@ -93,6 +93,7 @@ public class ResumeGame : MonoBehaviour
 		switch(action)
 		{
 		case "CASH":
+			isActive = false;
             AdsManager.Instance.ShowAdRewardedVideo(()=>
                                                     {
                 HandelSuccess();},
@@ -107,7 +108,7 @@ public class ResumeGame : MonoBehaviour
 
 			break;
 		case "GOLD":
-			// Unlike CASH, this stops the countdown so it cannot close the dialog while the ad
+			// Like CASH, this stops the countdown so it cannot close the dialog while the ad
 			// plays.
 			isActive = false;
 			 AdsManager.Instance.ShowAdRewardedVideo(()=>

@@ -48,7 +48,7 @@ public class MenuTests : Play
 
         Begin(adsFill: "none");
         Do("click VideoForCoins");
-        Assert.True(Shown("NotEnoughCoins"));
+        Assert.True(Shown("VideoNotAvailable"));
 
         Begin(adsFill: "skip");
         Do("click VideoForCoins");
