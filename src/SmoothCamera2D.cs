@@ -61,15 +61,14 @@ public class SmoothCamera2D : MonoBehaviour
 
                 // Turbo turns blur fully on; otherwise blur fades toward 0 at a rate of 4 per
                 // second.
-                if (car.GetComponent<CarScript>().isTurbo) {
+                if (car.isTurbo) {
                     GetComponent<MotionBlur> ().enabled = true;
                     GetComponent<MotionBlur> ().blurAmount = 0.6f;
                 } else {
                     GetComponent<MotionBlur> ().blurAmount = Mathf.Lerp (GetComponent<MotionBlur> ().blurAmount, 0, Time.deltaTime * 4);
                 }
                 // Zoom grows with height, e.g. y = 20 gives size 8 + 5 = 13.
-                var targetPos =8f+1f*Mathf.Abs(target.position.y/4);
-                cam.orthographicSize=targetPos;
+                cam.orthographicSize=8f+1f*Mathf.Abs(target.position.y/4);
             }
 		
 		else
