@@ -64,9 +64,9 @@ public class FreeCreadits : MonoBehaviour {
         this.TxtMessage.text = "Congratulations!You earned 300 Gold Coins";
         // Reads, increments and writes back the saved coin total, where a missing key reads as 0.
         // The forced refresh shows the new total without waiting for the one-second update.
-        int crnt_gold_conis = PlayerPrefs.GetInt("coins");
-        crnt_gold_conis += 300;
-        PlayerPrefs.SetInt("coins",crnt_gold_conis);
+        int coins = PlayerPrefs.GetInt("coins");
+        coins += 300;
+        PlayerPrefs.SetInt("coins",coins);
         this.AlertWindow.SetActive(true);
         CoinsDisplay.instance.CoinsUpdate();
     }
